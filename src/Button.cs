@@ -1,0 +1,5 @@
+using UnityEngine;
+using IxlaVel.Gaming.Engine;
+
+public class Button : _Button {
+}
