@@ -35,6 +35,7 @@ public class Play : IDisposable
 			Host.Run(command);
 		string printed = output.ToString();
 		output.GetStringBuilder().Clear();
+		Assert.DoesNotContain("Exception", printed);
 		return printed;
 	}
 

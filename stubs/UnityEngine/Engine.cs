@@ -137,7 +137,17 @@ namespace UnityEngine
 		{
 			MethodInfo m = Method(c.GetType(), name);
 			if (m == null) return;
-			object result = m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { value } : null);
+			object result;
+			try
+			{
+				result = m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { value } : null);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As the engine does: the error is logged and the frame goes on.
+				Debug.Log(e.InnerException);
+				return;
+			}
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, routine);
 		}
