@@ -24,8 +24,8 @@ public class FirstLayer : MonoBehaviour {
 	private string[] randNames;
 	
 	void Start () {
-		// Seven of ten entries are green, so each spawn is green 70% of the time, blue 20% and red
-		// tin 10%. AmmoTin is not listed, so that branch is never picked here.
+		// Seven of ten entries are green, so each middle spawn is green 70% of the time, blue 20%
+		// and red tin 10%. AmmoTin is not listed, so the middle path never picks it.
 		randNames = new string[10]{"GreenBottle","GreenBottle", "GreenBottle", "GreenBottle", "GreenBottle", 
 									"GreenBottle", "GreenBottle", "BlueBottle", "RedTin", "BlueBottle"};
 		delayTime1 = Time.time;
@@ -79,8 +79,7 @@ public class FirstLayer : MonoBehaviour {
 			GameObject currBottle=null;
 			GameObject BottleObj=null;
 			
-			// Picks from randNames, not from the local bottleTypes list.
-			string currType = randNames[Random.Range(0,randNames.Length)];
+			string currType = bottleTypes[Random.Range(0,bottleTypes.Length)];
 			if(currType == "GreenBottle"){
 				currBottle = Instantiate(bottlePrefab) as GameObject;
 				BottleObj = currBottle.transform.FindChild("Bottle").gameObject;
@@ -119,7 +118,7 @@ public class FirstLayer : MonoBehaviour {
 			GameObject currBottle=null;
 			GameObject BottleObj=null;
 			
-			string currType = randNames[Random.Range(0,randNames.Length)];
+			string currType = bottleTypes[Random.Range(0,bottleTypes.Length)];
 			if(currType == "GreenBottle"){
 				currBottle = Instantiate(bottlePrefab) as GameObject;
 				BottleObj = currBottle.transform.FindChild("Bottle").gameObject;

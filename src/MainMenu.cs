@@ -87,8 +87,7 @@ public class MainMenu : MonoBehaviour {
 			Debug.Log(arg.Container.transform.parent.gameObject.name);
 			break;
 		case "Options":
-			// Unlike the other cases the layer is not disabled here, so the base menu still takes
-			// input while the options screen slides in.
+			GameEngine.CurrentLayer = "Disable";
 			nextScreen(OptionScreen, new Vector3(15,0,0));
 			Debug.Log(arg.Container.transform.parent.gameObject.name);
 			break;

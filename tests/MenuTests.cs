@@ -111,6 +111,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void OptionsScreenTakesTheMenuOffInputWhileItSlidesIn()
+	{
+		using(Play play = new Play())
+		{
+			play.Do("wait 0.2", "tap Options", "tap HighScore", "wait 0.5");
+			Assert.Null(Host.Find("HighScoreScreen"));
+			Assert.Equal("Option", GameEngine.CurrentLayer);
+			play.Do("tap OptionScreen/Back", "wait 0.3");
+			Assert.Null(Host.Find("OptionScreen"));
+		}
+	}
+
+	[Fact]
 	public void RemoveAdsPurchaseIsRefusedOrAlreadyOwned()
 	{
 		using(Play play = new Play())
