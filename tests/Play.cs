@@ -84,7 +84,7 @@ public class Play : IDisposable
 		ToTiles();
 		for(int i = 0; i < 10; i++)
 			Match(i);
-		Do("wait 1.5");
+		Do("wait 1");
 	}
 
 	public void Dispose()

@@ -1,4 +1,5 @@
-// Stand-in for Prime31's Facebook plug-in: the share dialog prints the post and reports it finished.
+// Stand-in for Prime31's Facebook plug-in: the share dialog prints the post and, as the dialog
+// closes on the next frame, reports it finished.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +20,23 @@ public static class FacebookAndroid
 		var fields = new List<string>();
 		foreach (var pair in parameters) fields.Add(pair.Key + "=" + pair.Value);
 		Debug.Log("facebook: " + string.Join(" | ", fields));
-		FacebookManager.Completed(true);
+		DialogClosed.Next(() => FacebookManager.Completed(true));
+	}
+}
+
+// A plug-in dialog that closes on the next frame and then reports its result.
+class DialogClosed : MonoBehaviour
+{
+	Action report;
+
+	internal static void Next(Action report)
+	{
+		new GameObject("DialogClosed").AddComponent<DialogClosed>().report = report;
+	}
+
+	void Update()
+	{
+		Destroy(gameObject);
+		report();
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Twitter plug-in: it starts signed out, the login dialog signs in, and
-// postStatusUpdate prints the status and reports it finished.
+// postStatusUpdate prints the status and, on the next frame, reports it finished.
 using System;
 using UnityEngine;
 
@@ -26,6 +26,6 @@ public static class TwitterAndroid
 	public static void postStatusUpdate(string status)
 	{
 		Debug.Log("twitter: " + status);
-		TwitterManager.Completed(true);
+		DialogClosed.Next(() => TwitterManager.Completed(true));
 	}
 }

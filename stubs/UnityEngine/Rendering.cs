@@ -67,10 +67,11 @@ namespace UnityEngine
 	}
 
 	// Every camera projects orthographically along its forward axis; the view is as wide as the
-	// screen's aspect makes it.
+	// screen's aspect makes it and as deep as the engine's default far plane.
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
+		const float farClipPlane = 1000;
 
 		float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
 
@@ -89,7 +90,7 @@ namespace UnityEngine
 		internal bool Sees(Vector3 position)
 		{
 			Vector3 p = WorldToScreenPoint(position);
-			return p.z >= 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+			return p.z >= 0 && p.z <= farClipPlane && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 		}
 	}
 
