@@ -70,7 +70,8 @@ public class Host
 	public bool Run(string line)
 	{
 		int comment = line.IndexOf('#');
-		string[] words = (comment >= 0 ? line.Substring(0, comment) : line).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		string text = comment >= 0 ? line.Substring(0, comment) : line;
+		string[] words = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if(words.Length == 0)
 			return true;
 		switch(words[0])
@@ -121,7 +122,7 @@ public class Host
 				Console.WriteLine("no keyboard is open");
 				break;
 			}
-			keyboard.text = line.Substring(line.IndexOf("type") + 5).Trim();
+			keyboard.text = text.Substring(text.IndexOf("type") + 4).Trim();
 			Engine.Frame();
 			keyboard.active = false;
 			keyboard.done = true;

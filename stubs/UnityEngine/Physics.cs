@@ -71,7 +71,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public bool isKinematic;
 
 		// Mass 1, applied over one physics step.
 		public void AddForce(Vector3 force) { velocity += force * Engine.FrameTime; }
@@ -120,7 +119,7 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.objects.ToArray())
 			{
 				Rigidbody body = go.rigidbody;
-				if (body == null || body.isKinematic || !go.activeInHierarchy) continue;
+				if (body == null || !go.activeInHierarchy) continue;
 				if (body.useGravity) body.velocity += new Vector3(0, -9.81f, 0) * dt;
 				go.transform.position += body.velocity * dt;
 				bodies.Add(body);
