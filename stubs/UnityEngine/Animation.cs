@@ -38,7 +38,6 @@ namespace UnityEngine
 			Started(clip);
 		}
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip oneShot) { Started(oneShot); }
 
 		void Started(AudioClip started)
