@@ -39,14 +39,9 @@ public class Play : IDisposable
 		return printed;
 	}
 
-	public static GameObject Find(string path)
-	{
-		return Host.Find(path);
-	}
-
 	public static string Texture(string path)
 	{
-		Texture texture = Find(path).renderer.material.mainTexture;
+		Texture texture = Host.Find(path).renderer.material.mainTexture;
 		return texture == null ? null : texture.name;
 	}
 
@@ -64,8 +59,8 @@ public class Play : IDisposable
 	/// </summary>
 	public string Match(int i)
 	{
-		string symbol = Find("LeftTextParent/L" + i).transform.GetChild(0).name;
-		foreach(Transform right in Find("RightTextParent").transform)
+		string symbol = Host.Find("LeftTextParent/L" + i).transform.GetChild(0).name;
+		foreach(Transform right in Host.Find("RightTextParent").transform)
 		{
 			if(right.GetChild(0).name == symbol)
 			{

@@ -54,11 +54,10 @@ namespace UnityEngine
 	{
 		// The drawn points, to read back.
 		public Vector3[] positions = new Vector3[0];
-		public float startWidth, endWidth;
 
 		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetWidth(float start, float end) { }
 	}
 
 	public class GUITexture : Behaviour
