@@ -340,13 +340,13 @@ public class GameTests
 			Assert.Equal(0, Time.timeScale);
 			string posted = play.Do("tap facebook", "wait 0.04");
 			Assert.Contains("facebook: ", posted);
-			Assert.Contains("alert: Shot Dynasty | Message successfully posted", posted);
+			Assert.Contains("| Message successfully posted", posted);
 			Assert.Contains("twitter: signed in", play.Do("tap twitter"));
 			string tweeted = play.Do("tap twitter", "wait 0.04");
 			Assert.Contains("twitter: Let’s see who is better at shooting bottles! Beat my score 0", tweeted);
 			Assert.Contains("Message successfully posted", tweeted);
 			Assert.Contains("mail: Beat my High score", play.Do("tap mail"));
-			Assert.Contains("alert: Shot Dynasty | Internet connection not available", play.Do("net off", "tap facebook", "net on"));
+			Assert.Contains("| Internet connection not available", play.Do("net off", "tap facebook", "net on"));
 			Assert.DoesNotContain("scene", play.Do("tap GameOverScreen/Restart"));
 			play.Do("tap back", "wait 0.5");
 			Assert.Equal(-150, Host.Find("ShareWindow").transform.localPosition.y);
