@@ -32,9 +32,10 @@ public class CameraShake : MonoBehaviour
     {
         shake = time;
         shakeAmount = sAmount;
+        // Calling this during a shake keeps the position saved when the first shake started.
+        if (!isShakeCamera)
+            originalPos = camTransform.localPosition;
         isShakeCamera = true;
-        // Calling this during a shake records the shaken position as the one to restore.
-        originalPos = camTransform.localPosition;
     }
 
     void Update()

@@ -152,6 +152,7 @@ public class GameTests
 	{
 		using(Play play = new Play())
 		{
+			Random.seed = 7;
 			play.ToTiles();
 			for(int i = 0; i < 10; i++)
 				play.Match(i);
@@ -168,9 +169,11 @@ public class GameTests
 			Assert.True(middle == null);
 			play.Do("wait 12");
 			Assert.True(rope == null);
-			// The first target of each other path, from when it shows until it is removed.
+			// The first target of each other path, from when it shows until it is removed, and the
+			// side paths' ammo tins (the middle path sends none).
 			GameObject diagonal = null, curved = null;
-			for(int i = 0; i < 120 && (ReferenceEquals(diagonal, null) || ReferenceEquals(curved, null) || diagonal || curved); i++)
+			var ammoTins = new System.Collections.Generic.HashSet<float>();
+			for(int i = 0; i < 600 && (ReferenceEquals(diagonal, null) || ReferenceEquals(curved, null) || diagonal || curved || ammoTins.Count < 2); i++)
 			{
 				play.Do("wait 0.5");
 				foreach(GameObject go in Engine.objects.ToArray())
@@ -182,9 +185,12 @@ public class GameTests
 						diagonal = go;
 					if(ReferenceEquals(curved, null) && target.rotationType == TargetManager.RotationType.CurveRotation)
 						curved = go;
+					if(go.transform.FindChild("AmmoTin") != null)
+						ammoTins.Add(target.targetPos.x);
 				}
 			}
 			Assert.False(ReferenceEquals(diagonal, null) || ReferenceEquals(curved, null));
+			Assert.Equal(2, ammoTins.Count);
 			Assert.True(diagonal == null && curved == null);
 		}
 	
@@ -534,12 +540,14 @@ public class GameTests
 		using(Play play = new Play())
 		{
 			play.ToTiles();
-			GameObject cam = GameObject.FindWithTag(Tags.DEFAULT_CAM);
+			// The GUI camera: the main one's ShakeCamera would put it back whatever CameraShake does.
+			GameObject cam = GameObject.FindWithTag(Tags.GUI_CAM);
 			CameraShake shake = cam.AddComponent<CameraShake>();
 			Vector3 rest = cam.transform.localPosition;
 			shake.shakeCamera(0.5f, 0.3f);
 			play.Do("wait 0.1");
 			Assert.NotEqual(rest, cam.transform.localPosition);
+			shake.shakeCamera(0.5f, 0.3f);
 			play.Do("wait 0.6");
 			Assert.Equal(rest, cam.transform.localPosition);
 			Assert.False(shake.isShakeCamera);
