@@ -258,14 +258,13 @@ public class BulletFire : MonoBehaviour {
 		currObj.rigidbody.AddForceAtPosition((currObj.transform.position - tinHitPos).normalized * 500f, tinHitPos);
 		redRoundObj = Instantiate(RedTinBlastRound) as GameObject;
 		redRoundObj.transform.position = redTin.transform.position;
-		// The ring grows to ten times size over 0.3 s, then redRoundCompleted removes it; a later
-		// blast overwrites redRoundObj, so only the newest ring is removed that way.
+		// The ring grows to ten times size over 0.3 s, then redRoundCompleted removes that ring.
 		iTween.ScaleTo(redRoundObj, iTween.Hash("scale",new Vector3(10,10,10),"time",0.3f,"easetype",iTween.EaseType.linear,
-			"oncomplete","redRoundCompleted","oncompletetarget",gameObject));
+			"oncomplete","redRoundCompleted","oncompletetarget",gameObject,"oncompleteparams",redRoundObj));
 	}
 	
-	private void redRoundCompleted(){
-		Destroy(redRoundObj);
+	private void redRoundCompleted(GameObject redRound){
+		Destroy(redRound);
 	}
 	
 	private void blastAmmoTin(GameObject AmmoTin){

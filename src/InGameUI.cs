@@ -402,9 +402,9 @@ public class InGameUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isKeboardActive){
-			// keyboard.text is read only while the keyboard is open; once done is set, polling
-			// stops and the last name read is kept.
-			if(keyboard.active){
+			// keyboard.text is read while the keyboard is open and once more when it is done, so
+			// the last characters typed are kept.
+			if(keyboard.active || keyboard.done){
 				playerName = keyboard.text;
 				// For example, typing "ABCDEFGHIJKL" keeps only "ABCDEFGHIJ"; it is shown in upper
 				// case, but playerName keeps the case as typed.

@@ -66,10 +66,10 @@ public class MouseLook : MonoBehaviour {
 	void RotateCameraByMouse() {
 		if (axes == RotationAxes.MouseXAndY){
 			// Read the mouse input axis	
-			rotationX += Input.GetAxis("Mouse X") * 5;
+			rotationX += Input.GetAxis("Mouse X") * sensitivityX;
 			rotationX = Mathf.Clamp (rotationX, minimumX, maximumX);
 			
-			rotationY += Input.GetAxis("Mouse Y") *5;
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
 			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
 			
 			Vector3 eulerAngles = new Vector3(rotationY, rotationX, 0);

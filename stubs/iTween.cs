@@ -1,6 +1,6 @@
 // Stand-in for the iTween tweening library: MoveTo and ScaleTo move linearly over "time" (unscaled
-// time with "ignoretimescale"), land exactly on the end value, then send "oncomplete" to its
-// target. A new tween on an object replaces the one running there.
+// time with "ignoretimescale"), land exactly on the end value, then send "oncomplete", with
+// "oncompleteparams", to its target. A new tween on an object replaces the one running there.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -57,6 +57,6 @@ public class iTween : MonoBehaviour
 		args = null;
 		if (!done.ContainsKey("oncomplete")) return;
 		GameObject target = done.ContainsKey("oncompletetarget") ? (GameObject)done["oncompletetarget"] : gameObject;
-		target.SendMessage((string)done["oncomplete"]);
+		target.SendMessage((string)done["oncomplete"], done["oncompleteparams"]);
 	}
 }
