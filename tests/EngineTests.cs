@@ -3,7 +3,7 @@ using IxlaVel.Gaming.Engine;
 using Xunit;
 
 /// <summary>
-/// The rules of the studio engine that the jobs rest on.
+/// The rules of the studio engine that the game rests on.
 /// </summary>
 public class EngineTests
 {

@@ -3,7 +3,7 @@ using IxlaVel.Gaming.Engine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 18 and 20 to 26: loading the gun, the targets, shooting and the game's screens.
+/// Loading the gun, the targets, shooting and the game's screens.
 /// </summary>
 public class GameTests
 {

@@ -3,7 +3,7 @@ using IxlaVel.Gaming.Engine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 9 and 19: the splash, the menu and its screens, the purchases and the leaderboard.
+/// The splash, the menu and its screens, the purchases and the leaderboard.
 /// </summary>
 public class MenuTests
 {
