@@ -245,8 +245,8 @@ public class BulletFire : MonoBehaviour {
 	}
 	
 	private void blastGreenBottle(Vector3 pos){
-		GameObject blueBottleObj = Instantiate(GreenBottleAnim) as GameObject;
-		blueBottleObj.transform.position = pos;
+		GameObject greenBottleObj = Instantiate(GreenBottleAnim) as GameObject;
+		greenBottleObj.transform.position = pos;
 	}
 	
 	private void blastRedTin(GameObject redTin){
@@ -284,11 +284,11 @@ public class BulletFire : MonoBehaviour {
 		RaycastHit hit;					
 		if(Physics.Raycast(hitpoint, direction, out hit, 100)){
 			Debug.DrawLine(hitpoint, hit.point, Color.cyan);
-			checkBullerCollision(hit.collider.gameObject);
+			checkBulletCollision(hit.collider.gameObject);
 		}
 	}
 	
-	private void checkBullerCollision(GameObject otherObj){
+	private void checkBulletCollision(GameObject otherObj){
 		if(otherObj.tag == "Bottle"){
 			hitCount++;
 			calBottlePoints(otherObj);
@@ -342,74 +342,74 @@ public class BulletFire : MonoBehaviour {
 	/// The type is read from the object name set at spawn, not from the tag. A red tin is worth 3
 	/// here but 5 in calRotateBottlePoints.
 	/// </summary>
-	private void calBottlePoints(GameObject currBottel){
-		if(currBottel.name == "GreenBottle"){					
+	private void calBottlePoints(GameObject currBottle){
+		if(currBottle.name == "GreenBottle"){					
 			playBottleSound();
 			tempPoints += 1;
-			blastGreenBottle(currBottel.transform.position);
+			blastGreenBottle(currBottle.transform.position);
 		}
-		else if(currBottel.name == "BlueBottle"){					
+		else if(currBottle.name == "BlueBottle"){					
 			playBottleSound();
 			tempPoints += 2;
 			tempBullets += 1;
-			blastBlueBottle(currBottel.transform.position);
+			blastBlueBottle(currBottle.transform.position);
 		}	
-		else if(currBottel.name == "AmmoTin"){					
+		else if(currBottle.name == "AmmoTin"){					
 			SoundManager.PlaySound(4);
 			tempPoints += 4;
 			tempBullets += 10;
-			blastAmmoTin(currBottel);			
+			blastAmmoTin(currBottle);			
 		}
-		else if(currBottel.name == "RedTin"){
+		else if(currBottle.name == "RedTin"){
 			SoundManager.PlaySound(4);
 			isBlastBottle = true;
 			tempPoints += 3;
 			tempBullets += 2;
-			blastTheBottles(currBottel.transform.position);
-			blastRedTin(currBottel);
+			blastTheBottles(currBottle.transform.position);
+			blastRedTin(currBottle);
 		}
 	}
 	
-	private void calRotateBottlePoints(GameObject currBottel){
-		if(currBottel.name == "GreenBottle"){					
+	private void calRotateBottlePoints(GameObject currBottle){
+		if(currBottle.name == "GreenBottle"){					
 			playBottleSound();
 			tempPoints += 1;
-			blastGreenBottle(currBottel.transform.position);
+			blastGreenBottle(currBottle.transform.position);
 		}
-		else if(currBottel.name == "BlueBottle"){					
+		else if(currBottle.name == "BlueBottle"){					
 			playBottleSound();
-			blastBlueBottle(currBottel.transform.position);
+			blastBlueBottle(currBottle.transform.position);
 			tempPoints += 2;
 			tempBullets += 1;
 		}	
-		else if(currBottel.name == "AmmoTin"){					
+		else if(currBottle.name == "AmmoTin"){					
 			SoundManager.PlaySound(4);
 			tempPoints += 4;
 			tempBullets += 10;
-			blastAmmoTin(currBottel);			
+			blastAmmoTin(currBottle);			
 		}
-		else if(currBottel.name == "RedTin"){
+		else if(currBottle.name == "RedTin"){
 			SoundManager.PlaySound(4);
 			isBlastBottle = true;
 			tempPoints += 5;
 			tempBullets += 2;
-			blastTheBottles(currBottel.transform.position);
-			blastRedTin(currBottel);
+			blastTheBottles(currBottle.transform.position);
+			blastRedTin(currBottle);
 		}
 	}
 	
 	/// <summary>
 	/// Rope bottles score only green and blue; any other name gives nothing.
 	/// </summary>
-	private void calRopeBottlePoints(GameObject currBottel){
-		if(currBottel.name == "GreenBottle"){					
+	private void calRopeBottlePoints(GameObject currBottle){
+		if(currBottle.name == "GreenBottle"){					
 			playBottleSound();
 			tempPoints += 1;
-			blastGreenBottle(currBottel.transform.position);
+			blastGreenBottle(currBottle.transform.position);
 		}
-		else if(currBottel.name == "BlueBottle"){					
+		else if(currBottle.name == "BlueBottle"){					
 			playBottleSound();
-			blastBlueBottle(currBottel.transform.position);
+			blastBlueBottle(currBottle.transform.position);
 			tempPoints += 2;
 			tempBullets += 1;
 		}
@@ -425,37 +425,37 @@ public class BulletFire : MonoBehaviour {
 	/// </summary>
 	public void blastTheBottles(Vector3 blastPos){
 		float radius = 4;
-		List<GameObject> removeObjectsNames = new List<GameObject>();
+		List<GameObject> removeObjects = new List<GameObject>();
 		List<GameObject> childObjects = new List<GameObject>();
 		
-		GameObject[] ropeObjs = GameObject.FindGameObjectsWithTag("RopeBottle");
-		for(int k =0; k < ropeObjs.Length;k++){
-			if(Vector3.Distance(ropeObjs[k].transform.position, blastPos) <= radius){
+		GameObject[] taggedObjs = GameObject.FindGameObjectsWithTag("RopeBottle");
+		for(int k =0; k < taggedObjs.Length;k++){
+			if(Vector3.Distance(taggedObjs[k].transform.position, blastPos) <= radius){
 				// For rope and plain bottles the parent is removed; rotating bottles are removed
 				// as themselves.
-				removeObjectsNames.Add(ropeObjs[k].transform.parent.gameObject);
-				childObjects.Add(ropeObjs[k]);
+				removeObjects.Add(taggedObjs[k].transform.parent.gameObject);
+				childObjects.Add(taggedObjs[k]);
 			}
 		}
 		
-		ropeObjs = GameObject.FindGameObjectsWithTag("Bottle");
-		for(int k =0; k < ropeObjs.Length;k++){
-			if(Vector3.Distance(ropeObjs[k].transform.position, blastPos) <= radius){
-				removeObjectsNames.Add(ropeObjs[k].transform.parent.gameObject);
-				childObjects.Add(ropeObjs[k]);
+		taggedObjs = GameObject.FindGameObjectsWithTag("Bottle");
+		for(int k =0; k < taggedObjs.Length;k++){
+			if(Vector3.Distance(taggedObjs[k].transform.position, blastPos) <= radius){
+				removeObjects.Add(taggedObjs[k].transform.parent.gameObject);
+				childObjects.Add(taggedObjs[k]);
 			}
 		}
 		
-		ropeObjs = GameObject.FindGameObjectsWithTag("RotateBottle");
-		for(int k =0; k < ropeObjs.Length;k++){
-			if(Vector3.Distance(ropeObjs[k].transform.position, blastPos) <= radius){
-				removeObjectsNames.Add(ropeObjs[k]);
-				childObjects.Add(ropeObjs[k]);
+		taggedObjs = GameObject.FindGameObjectsWithTag("RotateBottle");
+		for(int k =0; k < taggedObjs.Length;k++){
+			if(Vector3.Distance(taggedObjs[k].transform.position, blastPos) <= radius){
+				removeObjects.Add(taggedObjs[k]);
+				childObjects.Add(taggedObjs[k]);
 			}
 		}
 		
-		for(int i=0;i<removeObjectsNames.Count;i++){
-			Destroy(removeObjectsNames[i]);
+		for(int i=0;i<removeObjects.Count;i++){
+			Destroy(removeObjects[i]);
 		}		
 		
 		main.GetComponent<ShakeCamera>().ShakeScreen(0.04f, 0.0008f);

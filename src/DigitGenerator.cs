@@ -609,17 +609,17 @@ public class DigitGenerator : MonoBehaviour {
 	public void backMatchingObj()
 	{
 		// Requires both tile lists to be non-empty.
-		GameObject GunAssObj = LeftTextObjList[0].transform.parent.gameObject;
+		GameObject slideObj = LeftTextObjList[0].transform.parent.gameObject;
 		
-		iTween.MoveTo(GunAssObj,iTween.Hash("x",-20f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(slideObj,iTween.Hash("x",-20f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
 		
-		GunAssObj = RightTextObjList[0].transform.parent.gameObject;
+		slideObj = RightTextObjList[0].transform.parent.gameObject;
 		
-		iTween.MoveTo(GunAssObj,iTween.Hash("x",20f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(slideObj,iTween.Hash("x",20f,"islocal",true,"time",0.5f,"easetype",iTween.EaseType.linear));
 		
-		GunAssObj = mainClassRef.timerText.transform.parent.gameObject;
+		slideObj = mainClassRef.timerText.transform.parent.gameObject;
 		
 		// Without "islocal", iTween treats this y as a world position.
-		iTween.MoveTo(GunAssObj,iTween.Hash("y",215f,"time",0.5f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(slideObj,iTween.Hash("y",215f,"time",0.5f,"easetype",iTween.EaseType.linear));
 	}
 }

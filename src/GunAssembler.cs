@@ -19,12 +19,12 @@ public class GunAssembler : MonoBehaviour {
 		PlayIdleAnim			,
 	};
 	
-	PlayerAnimState playerAnimStareObj;
+	PlayerAnimState playerAnimStateObj;
 	
 	
 	// Use this for initialization
 	void Start () {
-		playerAnimStareObj = PlayerAnimState.CheckMatchCount;
+		playerAnimStateObj = PlayerAnimState.CheckMatchCount;
 		
 		// Other code depends on this index order: [3] plays once loading is done and [4] plays on
 		// firing.

@@ -11,13 +11,13 @@ public class HighScoreManager : MonoBehaviour {
     public static List<string> myStrs;
 
      public static List<PlayerData> playerData = new List<PlayerData>();
-    public static int MaxRecrods =5;
+    public static int MaxRecords =5;
     public static int cnt =0;
     public static SubmitScore score;
 
-    public static void setMaxNoOfRecords(int maxNoOfRecods)
+    public static void setMaxNoOfRecords(int maxNoOfRecords)
     {
-        MaxRecrods = maxNoOfRecods;
+        MaxRecords = maxNoOfRecords;
     }
     public static void resetHighScore(string leaderboardName)
     {
@@ -96,13 +96,13 @@ public class HighScoreManager : MonoBehaviour {
         var comparer = new PlayerData.PlayerComparerByScore();
         playerData.Sort(comparer);
         playerData.Reverse();
-        if (playerData.Count < MaxRecrods)
+        if (playerData.Count < MaxRecords)
         {
             cnt = playerData.Count;
         }
         else
         {
-            cnt = MaxRecrods;
+            cnt = MaxRecords;
         }
 
 

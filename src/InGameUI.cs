@@ -13,7 +13,7 @@ public class InGameUI : MonoBehaviour {
 	private GameObject HelpObj, GameOverScreen, PauseScreen, OptionScreen, EnterName;
 	private GameObject currObj, nextObj;
 	SocialShare share;
-	private bool isKeboardActive;
+	private bool isKeyboardActive;
 	private int HelpTapCount;
 	private string playerName;
 	private GameObject NameTextObj;
@@ -21,7 +21,7 @@ public class InGameUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		TouchScreenKeyboard.hideInput = true;
-		isKeboardActive = false;
+		isKeyboardActive = false;
 		NotificationCentre.AddObserver(this,"gotFocusEvent");
 		NotificationCentre.AddObserver(this,"lostFocusEvent");
 		NotificationCentre.AddObserver(this,"GameOverClickEvent");
@@ -103,8 +103,8 @@ public class InGameUI : MonoBehaviour {
 			Debug.Log(arg.Container.transform.parent.gameObject.name);
 			break;
 		case "Share":
-			string meg = "Let’s see who is better at shooting bottles! Beat my score " + BulletFire.GameScore.ToString() + " and become the most celebrated marksman in the town!";
-			share.Share(meg,"http://goo.gl/ytFzWr");
+			string message = "Let’s see who is better at shooting bottles! Beat my score " + BulletFire.GameScore.ToString() + " and become the most celebrated marksman in the town!";
+			share.Share(message,"http://goo.gl/ytFzWr");
 			Debug.Log(arg.Container.transform.parent.gameObject.name);
 			break;
 		case "MainMenu":
@@ -123,7 +123,7 @@ public class InGameUI : MonoBehaviour {
 			// Each tap on the field starts an empty keyboard and clears the name; Update copies
 			// the typed text across while the keyboard stays open.
 			keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
-			isKeboardActive = true;
+			isKeyboardActive = true;
 			playerName = "";
 			Debug.Log(arg.Container.transform.parent.gameObject.name);
 			break;
@@ -401,7 +401,7 @@ public class InGameUI : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(isKeboardActive){
+		if(isKeyboardActive){
 			// keyboard.text is read while the keyboard is open and once more when it is done, so
 			// the last characters typed are kept.
 			if(keyboard.active || keyboard.done){
@@ -414,7 +414,7 @@ public class InGameUI : MonoBehaviour {
 				NameTextObj.GetComponent<exSpriteFont>().text = playerName.ToUpper();
 			}
 			if(keyboard.done){
-				isKeboardActive = false;
+				isKeyboardActive = false;
 			}
 		}
 		

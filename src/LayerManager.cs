@@ -4,7 +4,7 @@ using UnityEngine;
 /// Runs every layer each frame while in game, and ends the game when the matches run out.
 /// </summary>
 public class LayerManager : MonoBehaviour {
-	public FirstLayer firsLayerRef;
+	public FirstLayer firstLayerRef;
 	public SecondLayer secondLayerRef;
 	public ThirdLayer thirdLayerRef;
 	public BulletFire bulletFireRef;
@@ -28,7 +28,7 @@ public class LayerManager : MonoBehaviour {
 	void Start () 
 	{
         gameStateObj = GameState.InGame;
-		firsLayerRef = GetComponent<FirstLayer> ();
+		firstLayerRef = GetComponent<FirstLayer> ();
 		secondLayerRef = GetComponent<SecondLayer> ();
 		thirdLayerRef = GetComponent<ThirdLayer>();
 		bulletFireRef = GetComponent<BulletFire> ();
@@ -43,7 +43,7 @@ public class LayerManager : MonoBehaviour {
                     // InGame.
                     if (DigitGenerator.MatchCounter > 0)
                     {
-                        firsLayerRef.FirstLayerUpdate();
+                        firstLayerRef.FirstLayerUpdate();
                         secondLayerRef.SecondLayerUpdate();
                         thirdLayerRef.ThirdLayerUpdate();
                         bulletFireRef.FireUpdate();

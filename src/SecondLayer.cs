@@ -36,38 +36,38 @@ public class SecondLayer : MonoBehaviour
     void createObjects(float delay)
     {
         // Work on a copy so the removals below never shrink randNames for later rounds.
-        List<string> tempNage = new List<string>(randNames);
+        List<string> tempNames = new List<string>(randNames);
 
         // Create Objects Here..!
         for (int i = 0; i < NoOfObjects; i++)
         {
-            GameObject BottlePrefab = Instantiate(bottlePrefab) as GameObject;
-            Vector3 tempPos = BottlePrefab.transform.position;
+            GameObject currBottle = Instantiate(bottlePrefab) as GameObject;
+            Vector3 tempPos = currBottle.transform.position;
 
-            BottlePrefab.GetComponent<TargetManager>().rotationType = TargetManager.RotationType.MoveDown;
+            currBottle.GetComponent<TargetManager>().rotationType = TargetManager.RotationType.MoveDown;
             // Staggered start: with delay d the four bottles begin dropping at d, d+0.5, d+1.0 and
             // d+1.5.
-            BottlePrefab.GetComponent<TargetManager>().delayTimer = delay + (0.5f * i);
+            currBottle.GetComponent<TargetManager>().delayTimer = delay + (0.5f * i);
             // Bottles are spaced 2 units apart along x, starting from the prefab's own position.
-            BottlePrefab.transform.position = new Vector3(tempPos.x + i * 2f, tempPos.y, tempPos.z);
-            BottlePrefab.name = "Bottle_" + i;
+            currBottle.transform.position = new Vector3(tempPos.x + i * 2f, tempPos.y, tempPos.z);
+            currBottle.name = "Bottle_" + i;
 
-            GameObject obj = BottlePrefab.transform.FindChild("BottlePrefab").gameObject;
+            GameObject obj = currBottle.transform.FindChild("BottlePrefab").gameObject;
 
-            string tagName = tempNage[Random.Range(0, tempNage.Count)];
+            string tagName = tempNames[Random.Range(0, tempNames.Count)];
             if (tagName == "GreenBottle")
             {
                 obj.name = tagName;
-                tempNage.Remove(tagName);
+                tempNames.Remove(tagName);
             }
             else if (tagName == "BlueBottle")
             {
                 obj.renderer.material.mainTexture = Resources.Load("GamePlay/BlueBottle") as Texture;
                 obj.name = tagName;
-                tempNage.Remove(tagName);
+                tempNames.Remove(tagName);
             }
 
-            BottleList.Add(BottlePrefab);
+            BottleList.Add(currBottle);
         }
         // No emptiness check runs for 10 seconds after a row is created.
         delayTime = Time.time + 10;
