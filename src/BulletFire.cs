@@ -252,8 +252,6 @@ public class BulletFire : MonoBehaviour {
 	private void blastRedTin(GameObject redTin){
 		GameObject currObj = Instantiate(RedTinBlast) as GameObject;
 		currObj.transform.position = redTin.transform.position;
-		Vector3 dir = Vector3.forward;
-		
 		// The pieces are pushed away from the point where the shot hit, with force 500.
 		currObj.rigidbody.AddForceAtPosition((currObj.transform.position - tinHitPos).normalized * 500f, tinHitPos);
 		redRoundObj = Instantiate(RedTinBlastRound) as GameObject;
@@ -271,7 +269,6 @@ public class BulletFire : MonoBehaviour {
 		GameObject currObj = Instantiate(RedTinBlast) as GameObject;
 		currObj.transform.position = AmmoTin.transform.position;
 		currObj.renderer.material.mainTexture = Resources.Load("SpriteAnimation/AmmoTin/AmmoTin") as Texture;
-		Vector3 dir = Vector3.forward;		
 		currObj.rigidbody.AddForceAtPosition((currObj.transform.position - tinHitPos).normalized * 500f, tinHitPos);		
 	}
 	

@@ -20,7 +20,7 @@ public class CameraResolutionController : MonoBehaviour
         // ***************************************************************
 
         // GetRatio
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
         // Rounded to 2 decimals, e.g. a 16:9 screen gives 1.78, and ratFactor is 1.78 / 1.5 =
         // 1.19.
         ratio = (float)System.Math.Round(ratio, 2);

@@ -99,7 +99,7 @@ public class DigitGenerator : MonoBehaviour {
 			GameObject TextBGtemp =Instantiate(TextBGPrefab) as GameObject;
 			TextBGtemp.transform.parent = LeftTextParent.transform;
 			// Tiles step down 0.76 units each. Tile 9 sits 6.84 below the prefab's y.
-			TextBGtemp.transform.localPosition = new Vector4(0,TextBGPrefab.transform.position.y -(i * 0.76f) ,0,0);
+			TextBGtemp.transform.localPosition = new Vector3(0,TextBGPrefab.transform.position.y -(i * 0.76f) ,0);
 			TextBGtemp.name = "L" + i.ToString();
 			// The tap handlers only react to tiles carrying the "LeftText" or "RightText" tag.
 			TextBGtemp.tag = "LeftText";	
@@ -110,7 +110,7 @@ public class DigitGenerator : MonoBehaviour {
 		{
 			GameObject TextBGtemp =Instantiate(TextBGPrefab) as GameObject;
 			TextBGtemp.transform.parent = RightTextParent.transform;
-			TextBGtemp.transform.localPosition = new Vector4(0,TextBGPrefab.transform.position.y - (i * 0.76f),0,0);
+			TextBGtemp.transform.localPosition = new Vector3(0,TextBGPrefab.transform.position.y - (i * 0.76f),0);
 			TextBGtemp.name = "R"+i.ToString();
 			TextBGtemp.tag = "RightText";	
 			RightTextObjList.Add(TextBGtemp);

@@ -362,8 +362,7 @@ public class InGameUI : MonoBehaviour {
 		// A stored player count means a table already exists; with no table, any score opens the
 		// name screen.
 		if(PlayerPrefs.HasKey("TotalPlayerDualPistol")){
-			string[] result = new string[2];
-			result = HighScoreManager.displayHighScore("DualPistol");
+			string[] result = HighScoreManager.displayHighScore("DualPistol");
 			// displayHighScore returns names and scores as newline-separated text; the first line
 			// of each is taken as the top entry. int.Parse throws if that line is not a number.
 			string name = result[0].Split('\n')[0];

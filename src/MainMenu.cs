@@ -184,8 +184,7 @@ public class MainMenu : MonoBehaviour {
 				// This key marks that at least one score has been saved; without it there is no
 				// score to challenge with.
 				if(PlayerPrefs.HasKey("TotalPlayerDualPistol")){
-					string[] HS = new string[2];
-					HS = HighScoreManager.displayHighScore("DualPistol");
+					string[] HS = HighScoreManager.displayHighScore("DualPistol");
 					string highScoreVal = HS[1];
 					// HS[1] holds the scores separated by newlines, and the first line is the top
 					// score.
@@ -209,7 +208,7 @@ public class MainMenu : MonoBehaviour {
 	private void createHelpScreen(){
 		HelpObj = Instantiate(HelpScreenPref) as GameObject;
 		iTween.MoveTo(HelpObj,
-		              iTween.Hash("x", (float)0, "time", .2f, "easetype", iTween.EaseType.linear, "oncomplete", "HelpScreenCreated", "oncompletetarget", this.gameObject));
+		              iTween.Hash("x", 0f, "time", .2f, "easetype", iTween.EaseType.linear, "oncomplete", "HelpScreenCreated", "oncompletetarget", this.gameObject));
 	}
 
 	private void HelpScreenCreated(){
@@ -223,7 +222,7 @@ public class MainMenu : MonoBehaviour {
 			// backHelpScreen resets the counter to 0.
 			if(HelpTapCount > 0){
 				iTween.MoveTo(HelpObj,
-				              iTween.Hash("x", (float)-15, "time", .2f, "easetype", iTween.EaseType.linear, "oncomplete", "backHelpScreen", "oncompletetarget", this.gameObject));
+				              iTween.Hash("x", -15f, "time", .2f, "easetype", iTween.EaseType.linear, "oncomplete", "backHelpScreen", "oncompletetarget", this.gameObject));
 			}else{
 				arg.Container.renderer.material.mainTexture = Resources.Load("Help/Help_2") as Texture;
 				HelpTapCount++;
@@ -309,8 +308,7 @@ public class MainMenu : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("TotalPlayerDualPistol")){
 			return;
 		}
-		string[] HS = new string[2];
-		HS = HighScoreManager.displayHighScore("DualPistol");
+		string[] HS = HighScoreManager.displayHighScore("DualPistol");
 		string name = HS[0];
 		// Trimmed so trailing newlines do not produce empty entries that would fill slots instead
 		// of "-".
